@@ -149,7 +149,7 @@ public static class Scenes
         traffic.AddComponent<trafficHandler>().trucks = new[] { car, truck };
         traffic.AddComponent<setZaxisRotaion>();
         Trigger("StopTrigger", Make("Front", traffic, 0, 0, 22), 4).AddComponent<StopTraffic>();
-        Trigger("Intersection", null, 3, 200, 0, 30).AddComponent<setXAxisForNavMesh>();
+        Trigger("Intersection", null, 3, 200, 0, 45).AddComponent<setXAxisForNavMesh>();
 
         GameObject sideA = Trigger("CameraTriggerA", null, 3, -50), sideB = Trigger("CameraTriggerB", null, 3, -50, 0, 30);
         switchCamera a = sideA.AddComponent<switchCamera>(), b = sideB.AddComponent<switchCamera>();
