@@ -19,10 +19,7 @@ public class AdsTests : Play
     [Fact]
     public void RewardedVideoFallsBackToChartboostAndRewardsTheGame()
     {
-        gamePlay game = Level(1);
-        Run("click OK");
-        game.currentLevelTime = 0;
-        Run("wait 1");
+        gamePlay game = Counting(0);
         startAppAds.isRewardedVideoAd = true;
         new startAppAds().onFailedToReceiveAd();
         Assert.Contains("Chartboost shows the rewarded video IAPStore", Logged);

@@ -68,10 +68,7 @@ public class LevelTests : Play
     [Fact]
     public void TimeRunsOutOnTheCallAfterZero()
     {
-        gamePlay game = Level(1);
-        Run("click OK");
-        game.currentLevelTime = 1;
-        Run("wait 1");
+        gamePlay game = Counting(1);
         Assert.Equal("00:01", Timer(game));
         Assert.False(game.Levelfail.activeSelf);
         int mark = Mark;
@@ -88,10 +85,8 @@ public class LevelTests : Play
     [Fact]
     public void WatchingTheVideoGivesThirtySeconds()
     {
-        gamePlay game = Level(1);
-        Run("click OK");
-        game.currentLevelTime = 0;
-        Run("wait 1", "click WatchVideo");
+        gamePlay game = Counting(0);
+        Run("click WatchVideo");
         Assert.Contains("StartApp shows a REWARDED_VIDEO ad", Logged);
         Assert.Equal("00:30", Timer(game));
         Assert.False(game.Levelfail.activeSelf);
@@ -103,10 +98,7 @@ public class LevelTests : Play
     [Fact]
     public void TimerShowsMinutesAndSeconds()
     {
-        gamePlay game = Level(1);
-        Run("click OK");
-        game.currentLevelTime = 125;
-        Run("wait 1");
+        gamePlay game = Counting(125);
         Assert.Equal("02:05", Timer(game));
         game.currentLevelTime = 6000;
         Run("wait 1");

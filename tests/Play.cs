@@ -46,6 +46,16 @@ public abstract class Play
         return The<gamePlay>();
     }
 
+    /// <summary>Level 1 with its countdown started and set to seconds, one tick later.</summary>
+    protected static gamePlay Counting(float seconds)
+    {
+        gamePlay game = Level(1);
+        Run("click OK");
+        game.currentLevelTime = seconds;
+        Run("wait 1");
+        return game;
+    }
+
     protected static void Run(params string[] commands)
     {
         foreach (string command in commands) Program.Run(command);
