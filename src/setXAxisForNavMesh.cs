@@ -23,7 +23,7 @@ public class setXAxisForNavMesh : MonoBehaviour
             {
             
             Debug.Log("settle x direction ");
-                other.gameObject.transform.eulerAngles = new Vector3(x_Axis_Val, gameObject.transform.rotation.y, gameObject.transform.rotation.z);
+                other.gameObject.transform.eulerAngles = new Vector3(x_Axis_Val, other.gameObject.transform.eulerAngles.y, other.gameObject.transform.eulerAngles.z);
             }
     }
     

@@ -38,7 +38,7 @@ public class WorldTests : Play
         Run("wait 5");
         Assert.Equal(new Vector3(0, 90, 0), traffic.eulerAngles);
         Run("move Traffic 200 0 45", "wait 0.04");
-        Assert.Equal(345, traffic.eulerAngles.x);
+        Assert.Equal(new Vector3(345, 90, 0), traffic.eulerAngles);
     }
 
     [Fact]

@@ -110,20 +110,6 @@ namespace UnityEngine
             get { return parent == null ? localPosition : parent.position + localPosition; }
             set { localPosition = parent == null ? value : value - parent.position; }
         }
-
-        /// <summary>Made from eulerAngles in Unity's order: z, then x, then y.</summary>
-        public Quaternion rotation
-        {
-            get
-            {
-                double r = System.Math.PI / 360;
-                double cx = System.Math.Cos(eulerAngles.x * r), sx = System.Math.Sin(eulerAngles.x * r);
-                double cy = System.Math.Cos(eulerAngles.y * r), sy = System.Math.Sin(eulerAngles.y * r);
-                double cz = System.Math.Cos(eulerAngles.z * r), sz = System.Math.Sin(eulerAngles.z * r);
-                return new Quaternion((float)(cy * sx * cz + sy * cx * sz), (float)(sy * cx * cz - cy * sx * sz),
-                    (float)(cy * cx * sz - sy * sx * cz), (float)(cy * cx * cz + sy * sx * sz));
-            }
-        }
     }
 
     public class Behaviour : Component
