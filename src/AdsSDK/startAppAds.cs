@@ -57,8 +57,8 @@ namespace AdsSDK
         {
             if (isRewardedVideoAd)
             {
-                StartAppWrapper.loadAd(StartAppWrapper.AdMode.REWARDED_VIDEO);
                 StartAppWrapper.showAd();
+                StartAppWrapper.loadAd(StartAppWrapper.AdMode.REWARDED_VIDEO);
 
             }
             else

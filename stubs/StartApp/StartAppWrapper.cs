@@ -1,6 +1,7 @@
-// Stand-in for the StartApp ads SDK's Unity wrapper: no ad network here. An ad always loads: loadAd
-// remembers the mode and answers a given listener with onReceiveAd; showAd logs the ad it shows, and a
-// rewarded video then reports its completion to the video listener. Banner and splash are logged.
+// Stand-in for the StartApp ads SDK's Unity wrapper: no ad network here. An ad always loads: loadAd drops
+// the loaded ad, and the load finishes at the next frame, answering a given listener with onReceiveAd;
+// showAd logs the loaded ad (none while a load runs), and a rewarded video then reports its completion to
+// the video listener. Banner and splash are logged.
 using UnityEngine;
 
 namespace StartApp
@@ -22,7 +23,7 @@ namespace StartApp
             void onVideoCompleted();
         }
 
-        static AdMode loaded;
+        static AdMode? loaded;
         static VideoListener videoListener;
         static bool splashShown;
 
@@ -32,13 +33,17 @@ namespace StartApp
 
         public static void loadAd(AdMode mode = AdMode.FULLPAGE, AdEventListener listener = null)
         {
-            loaded = mode;
-            if (listener != null) listener.onReceiveAd();
+            loaded = null;
+            Engine.nextFrame += () =>
+            {
+                loaded = mode;
+                if (listener != null) listener.onReceiveAd();
+            };
         }
 
         public static void showAd()
         {
-            Debug.Log("StartApp shows a " + loaded + " ad");
+            Debug.Log(loaded == null ? "StartApp has no ad loaded to show" : "StartApp shows a " + loaded + " ad");
             if (loaded == AdMode.REWARDED_VIDEO && videoListener != null) videoListener.onVideoCompleted();
         }
 

@@ -26,6 +26,9 @@ namespace UnityEngine
         internal static string scene = "", pending;
         static long frame;
 
+        /// <summary>Work that a service finishes at the start of the next frame; a scene load keeps it.</summary>
+        internal static Action nextFrame;
+
         /// <summary>Set by Application.Quit: the host stops.</summary>
         public static bool quit;
 
@@ -48,6 +51,9 @@ namespace UnityEngine
         public static void Frame()
         {
             if (pending != null) Load();
+            Action due = nextFrame;
+            nextFrame = null;
+            due?.Invoke();
             frame++;
             Time.deltaTime = 0.02f * Time.timeScale;
             now += 0.02 * Time.timeScale;
