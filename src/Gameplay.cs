@@ -235,8 +235,8 @@ public class gamePlay : MonoBehaviour
     string FormatSeconds(float elapsed)
     {
         int hundredths = (int)(elapsed * 100);
-        int minutes = (int)((hundredths / (100 * 60)));
-        int seconds = (int)(hundredths % (100 * 60)) / 100;
+        int minutes = hundredths / (100 * 60);
+        int seconds = hundredths % (100 * 60) / 100;
         return string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 

@@ -128,7 +128,7 @@ public class StopHandlerScript : MonoBehaviour
         // s.
         for (int i = 0; i < GameConstant.totalPoliceMen; i++)
         {
-            GameObject obj = Instantiate(PoliceManPrefab, SpawnPosition.position, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(PoliceManPrefab, SpawnPosition.position, Quaternion.identity);
             obj.GetComponent<MoveTowardsTarget>().enabled = true;
             obj.GetComponent<MoveTowardsTarget>().target = newTarget;
             obj.GetComponent<MoveTowardsTarget>().speed = 1;
