@@ -21,10 +21,9 @@ public class destinationScript : MonoBehaviour
     public static resetimage ResetParkingImage;
     int currentTruckNumber;
     /// <summary>
-    /// This field hides the inherited Component.tag within this class; the comparisons below use
-    /// this field.
+    /// The tag of the vehicle that parks at this stop.
     /// </summary>
-    string tag="Bus";
+    string vehicleTag="Bus";
     private void OnEnable()
     {
         ResetParkingImage += resetParkingImage;
@@ -44,11 +43,11 @@ public class destinationScript : MonoBehaviour
         // IsRobot takes precedence over IsCar; with neither set, "Bus" is kept.
         if (IsRobot)
         {
-            tag = "Player";
+            vehicleTag = "Player";
         }
         else if (IsCar)
         {
-            tag = "Bus";
+            vehicleTag = "Bus";
         }
 
     }
@@ -60,7 +59,7 @@ public class destinationScript : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if (other.gameObject.tag.Equals(tag))
+        if (other.gameObject.tag.Equals(vehicleTag))
         {
             if (parking.fillAmount < 1f && !isParkingFill)
             {
@@ -80,7 +79,7 @@ public class destinationScript : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-      if(other.gameObject.tag.Equals(tag))
+      if(other.gameObject.tag.Equals(vehicleTag))
         {
             // Leaving drops all progress; the gauge restarts from zero.
             parking.fillAmount = 0f;
