@@ -6,7 +6,7 @@ public class trafficHandler : MonoBehaviour
 	Transform target;
 	splineMove sm;
 	float distance;
-	bool flag;
+	bool isPausedNearTruck;
 
 
 	void Start () 
@@ -21,16 +21,16 @@ public class trafficHandler : MonoBehaviour
 	void Update () 
 	{
 		distance = Vector3.Distance(target.position, gameObject.transform.position);
-		// Pauses the path follower within 20 units of the chosen truck. The flag makes Resume run
-		// once after moving away, not every frame.
+		// Pauses the path follower within 20 units of the chosen truck. isPausedNearTruck makes Resume
+		// run once after moving away, not every frame.
 		if(distance < 20)
 		{
 			sm.Pause(0);
-			flag = true;
+			isPausedNearTruck = true;
 		}
-		else if(flag)
+		else if(isPausedNearTruck)
 		{
-			flag = false;
+			isPausedNearTruck = false;
 			sm.Resume();
 		}	
 
