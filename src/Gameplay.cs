@@ -147,7 +147,7 @@ public class gamePlay : MonoBehaviour
 
     /// <summary>
     /// Called once a second by InvokeRepeating, which stops while timeScale is 0, so pausing also
-    /// halts the countdown. A limit of 300 shows 05:00 first and fails on the 302nd call.
+    /// halts the countdown. A limit of 300 shows 05:00 first and fails on the 301st call.
     /// </summary>
     public void timeChekker()
     {
