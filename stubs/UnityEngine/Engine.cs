@@ -178,7 +178,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1, deltaTime;
-        public static float time { get { return (float)Engine.now; } }
     }
 
     public enum KeyCode { Escape }
